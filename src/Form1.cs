@@ -173,8 +173,8 @@ namespace ECAT_M801_DEMO_IO
             // ms have passed, and ret then keeps the last result.
             do
             {
-                if (timeoutfunc(Variables.startTime)) break;
                 ret = CEcatLib.ECAT_OpenDevice(Variables.DeviceNo);
+                if (timeoutfunc(Variables.startTime)) break;
             } while (ret == (int)ecat_err_code.ECAT_ERR_NONE_OPENDED);
 
             if (ret < 0)
@@ -281,8 +281,8 @@ namespace ECAT_M801_DEMO_IO
             // Same retry-until-3-ms pattern as in Opendevice.
             do
             {
-                if (timeoutfunc(Variables.startTime)) break;
                 ret = CEcatLib.ECAT_StartDeviceOpTask(Variables.DeviceNo, Period, ErrandWork, Relax);
+                if (timeoutfunc(Variables.startTime)) break;
             } while (ret == (int)ecat_err_code.ECAT_ERR_NONE_OPENDED);
 
             if (ret < 0)
