@@ -391,9 +391,15 @@ namespace ECAT_M801_DEMO_IO
             string Msg;
             int Ret = 0;
             byte[] Temp = new byte[4];
-            // The text must be a whole number from 0 to 65535, or Convert throws. Example: "5" /
-            // (10/32767) = 16383.5, which truncates to 16383.
-            ushort temp1 = (ushort)(Convert.ToUInt16(text_E2028_SET.Text) / Variables.ecat_2028_Scale);
+            ushort Volts;
+            // The text must be a whole number of volts from 0 to 10: above 10 the count would pass
+            // 32767 and wrap. Example: "5" / (10/32767) = 16383.5, which truncates to 16383.
+            if (!UInt16.TryParse(text_E2028_SET.Text, out Volts) || Volts > 10)
+            {
+                Console.WriteLine("Failed to set ECAT-2028 ,the value must be 0 to 10");
+                return;
+            }
+            ushort temp1 = (ushort)(Volts / Variables.ecat_2028_Scale);
             // Only the low two bytes carry the count. Bytes 2..3 are always sent as zero.
             Temp[0] = (byte)((temp1) & 0x00ff);
             Temp[1] = (byte)((temp1 >> 8) & 0x00ff);
@@ -411,9 +417,14 @@ namespace ECAT_M801_DEMO_IO
             string Msg;
             int Ret = 0;
             byte[] Temp = new byte[4];
+            UInt32 temp1;
             // The text must be a whole number from 0 to 4294967295. It is packed least significant
             // byte first.
-            UInt32 temp1 = Convert.ToUInt32(text_E2045_SET.Text);
+            if (!UInt32.TryParse(text_E2045_SET.Text, out temp1))
+            {
+                Console.WriteLine("Failed to set ECAT-2045 ,the value must be 0 to 4294967295");
+                return;
+            }
             Temp[0] = (byte)((temp1) & 0x00ff);
             Temp[1] = (byte)((temp1 >> 8) & 0x00ff);
             Temp[2] = (byte)((temp1 >> 16) & 0x00ff);

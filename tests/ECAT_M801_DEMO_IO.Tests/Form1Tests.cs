@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using EcatLib;
 using Xunit;
 
 namespace ECAT_M801_DEMO_IO.Tests
@@ -89,6 +90,13 @@ namespace ECAT_M801_DEMO_IO.Tests
             Form1 form = Start();
             Set(form, "text_E2028_SET", "btn_E2028_SET", "5");
             Shows(form, "text_E2028_OUT", "5.000");
+
+            // Above 10 V the count would pass 32767 and wrap to a negative voltage, so the output
+            // keeps its 5 V count.
+            Set(form, "text_E2028_SET", "btn_E2028_SET", "11");
+            byte[] image = new byte[4];
+            CEcatLib.ECAT_GetSlaveRxPdoData(Variables.DeviceNo, 1, 0, 4, ref image[0]);
+            Assert.Equal(16383, BitConverter.ToInt16(image, 0));
         }
 
         [Fact]
