@@ -300,7 +300,6 @@ namespace ECAT_M801_DEMO_IO
         {
             int iret;
             byte[] IOData = new byte[4];
-            byte[] Temp = new byte[4];
 
 
             // 获取各从站数据...
