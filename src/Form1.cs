@@ -254,7 +254,7 @@ namespace ECAT_M801_DEMO_IO
 
             // Volts per count: 32767 counts give 10.000 V and -16384 counts give -5.000 V. The
             // scale stays 0 if an earlier write fails.
-            Variables.ecat_2011h_Scale = 10.000 / (Double)32767;
+            Variables.ecat_2011h_Scale = 10.000 / 32767;
 
             Index = 0x8000;
             Subindex = 9;
@@ -267,7 +267,7 @@ namespace ECAT_M801_DEMO_IO
                 Console.WriteLine(retstr);
                 return -1;
             }
-            Variables.ecat_2028_Scale = 10.000 / (Double)32767;
+            Variables.ecat_2028_Scale = 10.000 / 32767;
             return 0;
         }
         private int Startoptask()
